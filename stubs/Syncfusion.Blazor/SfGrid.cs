@@ -64,13 +64,13 @@ namespace Syncfusion.Blazor.Grids
             {
                 IXLWorksheet sheet = workbook.AddWorksheet("Sheet1");
                 int top = properties.Header == null ? 1 : properties.Header.HeaderRows + 1;
+                List<TValue> rows = Sorted().ToList();
                 for (int c = 0; c < columns.Count; c++)
                 {
                     sheet.Cell(top, c + 1).Value = columns[c].HeaderText;
-                    int r = top;
-                    foreach (TValue row in Sorted())
+                    for (int r = 0; r < rows.Count; r++)
                     {
-                        sheet.Cell(++r, c + 1).Value = XLCellValue.FromObject(Value(row, columns[c].Field));
+                        sheet.Cell(top + r + 1, c + 1).Value = XLCellValue.FromObject(Value(rows[r], columns[c].Field));
                     }
                 }
                 workbook.SaveAs(stream);
