@@ -149,7 +149,7 @@ namespace BlazorApp1.Pages
 
                 header.Rows = HeaderContent;
                 ExportProperties.Header = header;
-                ExportProperties.FileName = "C:\\Home\\Tax.xlsx";
+                ExportProperties.FileName = "Tax.xlsx";
 
                 await this.DefaultGrid.ExportToExcelAsync(ExportProperties);
             }

@@ -51,7 +51,7 @@ namespace BlazorApp1.Tests
             page.FindAll("th")[5].Click();
             page.Find("#Grid_excelexport").Click();
             JSRuntimeInvocation invocation = JSInterop.VerifyInvoke("saveAsFile");
-            Assert.Equal("C:\\Home\\Tax.xlsx", invocation.Arguments[0]);
+            Assert.Equal("Tax.xlsx", invocation.Arguments[0]);
             using (XLWorkbook workbook = new XLWorkbook(new MemoryStream((byte[])invocation.Arguments[1])))
             {
                 IXLWorksheet sheet = workbook.Worksheet(1);
