@@ -137,12 +137,11 @@ namespace BlazorApp1.Pages
                 ExcelHeader header = new ExcelHeader();
                 // Reserves two rows above the exported table in the sheet.
                 header.HeaderRows = 2;
-                List<ExcelCell> cell = new List<ExcelCell> { };
                 List<ExcelRow> HeaderContent = new List<ExcelRow>
                 {
                     new ExcelRow
                     {
-                        Cells = cell,
+                        Cells = new List<ExcelCell>(),
                         Index = 1,
                     }
                 };
